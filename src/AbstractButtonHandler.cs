@@ -14,6 +14,8 @@ public class AbstractButtonHandler : MonoBehaviour {
 
     void Start()
     {
+        control = FindObjectOfType<AbstractInputController>();
+        inputRef = new InputReferences();
     }
 
     public void SetDown(string name)

@@ -200,6 +200,7 @@ public class GameController : MonoBehaviour {
 		// OnReviveRewardSuccess unsubscribes first, so a successful view reloads the fight
 		// instead.
 		AdvertisingPack.AdManager.RewardedVideo.OnClosed += OnReviveRewardClosed;
+		AdvertisingPack.AdManager.RewardedVideo.Show(OnReviveRewardSuccess);
 	}
 
 	public void OnReviveRewardSuccess(){

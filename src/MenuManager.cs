@@ -568,6 +568,32 @@ public class MenuManager : MonoBehaviour {
 			Text_BuyBoomCost.text = UpgradeCosts [damagelvl].ToString ();
 		}
 		GlobalStack.currentDamagelvl = damagelvl;
+		int beltlevel = PlayerPrefs.GetInt ("beltlevel" + SelectedNinja);
+		beltlvlText.text = beltlevel.ToString ();
+		beltImage.sprite = beltSprite [beltlevel];
+		if (beltlevel >= maxbeltlvl) {
+			BTN_BYBELT.SetActive (false);
+			beltCostText.text = "-";
+		} else {
+			if (PlayerPrefs.GetInt ("openninja" + SelectedNinja) == 1) {
+				BTN_BYBELT.SetActive (true);
+			} else {
+				BTN_BYBELT.SetActive (false);
+			}
+			beltCostText.text = BeltCosts [beltlevel].ToString ();
+		}
+		GlobalStack.beltlevel = beltlevel;
+		// The owned outfit flags of this fighter, under the keys the buy methods save.
+		myCustomKimono = new int[materialsM.Length];
+		myCustomBondage = new int[materialsM.Length];
+		myCustomGloves = new int[materialsM.Length];
+		myCustomPants = new int[materialsM.Length];
+		for (i = 0; i < materialsM.Length; i++) {
+			myCustomKimono [i] = PlayerPrefs.GetInt ("kimono" + i + SelectedNinja);
+			myCustomBondage [i] = PlayerPrefs.GetInt ("bondage" + i + SelectedNinja);
+			myCustomGloves [i] = PlayerPrefs.GetInt ("gloves" + i + SelectedNinja);
+			myCustomPants [i] = PlayerPrefs.GetInt ("pants" + i + SelectedNinja);
+		}
 		Model_Ninja [SelectedNinja].SetActive (true);
 	}
 
@@ -630,7 +656,7 @@ public class MenuManager : MonoBehaviour {
 		if (IsStory == 0) {
 			SelectedLocation = 0;
 			SetLocationSelectionInterface ();
-			Panel_LocationSelect.SetActive (true);
+			NextPanel.SetActive (true);
 		} else {
 			Panel_Storymode.SetActive (true);
 			UpdateStoryinfo ();
@@ -817,15 +843,15 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The belt price is indexed by the fighter, not the belt level, so SelectedNinja must be below
-	/// BeltCosts.Length (8). Nothing happens once maxbeltlvl is reached.
+	/// The belt price is indexed by the belt level, so maxbeltlvl must not pass BeltCosts.Length
+	/// (8). Nothing happens once maxbeltlvl is reached.
 	/// </summary>
 	public void _TryToBuyBelt() {
 		int money = PlayerPrefs.GetInt ("money");
 		beltlvl = PlayerPrefs.GetInt ("beltlevel" + SelectedNinja);
 		if (beltlvl < maxbeltlvl) {
-			if (money >= BeltCosts [SelectedNinja]) {
-				money -= BeltCosts [SelectedNinja];
+			if (money >= BeltCosts [beltlvl]) {
+				money -= BeltCosts [beltlvl];
 				PlayerPrefs.SetInt ("money", money);
 				PlayerPrefs.SetInt ("beltlevel" + SelectedNinja, beltlvl + 1);
 				beltlvl += 1;

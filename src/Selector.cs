@@ -144,7 +144,12 @@ public class Selector : MonoBehaviour
 	}
 	void Start()
 	{
-
+		// The engine spawns both fighters when the fight begins; each is dressed then.
+		UFE.OnFightBegin += (player, bot) =>
+		{
+			player.GetComponentInChildren<PlayerMesh>().StartGenerate(false);
+			bot.GetComponentInChildren<PlayerMesh>().StartGenerate(true);
+		};
 	}
 
 
