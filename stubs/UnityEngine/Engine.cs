@@ -134,6 +134,8 @@ namespace UnityEngine.SceneManagement
 	{
 		public int buildIndex;
 		public string name;
+
+		public GameObject[] GetRootGameObjects() { return Player.live.Where(g => g.transform.parent == null).ToArray(); }
 	}
 
 	public class AsyncOperation { }

@@ -229,6 +229,8 @@ namespace UnityEngine
 		public Vector3 position;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 		public Transform parent { get; private set; }
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
 
 		public void SetParent(Transform p)
 		{

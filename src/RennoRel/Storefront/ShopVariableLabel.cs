@@ -6,7 +6,7 @@ namespace RennoRel.Storefront
 {
     /// <summary>
     /// Shows its key's text (from the localization table when it has one, else the key itself)
-    /// with each %VARIABLE% replaced by its current value. Redraws on UPDATE_GUI while enabled.
+    /// with each %VARIABLE% replaced by its current value, redrawn every frame.
     /// </summary>
     public class ShopVariableLabel : MonoBehaviour
     {
@@ -36,15 +36,9 @@ namespace RennoRel.Storefront
             });
         }
 
-        private void OnEnable()
+        private void Update()
         {
-            EventManager.AddEventListener(EventNames.UPDATE_GUI, Refresh);
             Refresh();
-        }
-
-        private void OnDisable()
-        {
-            EventManager.RemoveEventListener(EventNames.UPDATE_GUI, Refresh);
         }
     }
 }
