@@ -130,6 +130,12 @@ namespace UnityEngine
 			if (active == value) return;
 			var before = Tree().Select(g => g.activeInHierarchy).ToList();
 			active = value;
+			Activated(before);
+		}
+
+		/// <summary>Wakes or disables the scripts of the objects whose activeInHierarchy changed.</summary>
+		internal void Activated(List<bool> before)
+		{
 			if (Player.building || !Player.live.Contains(this)) return;
 			int i = 0;
 			foreach (var go in Tree().ToList())
@@ -137,7 +143,7 @@ namespace UnityEngine
 				if (before[i++] == go.activeInHierarchy) continue;
 				foreach (var b in go.components.OfType<Behaviour>().ToList())
 				{
-					if (value) Player.Wake(b);
+					if (go.activeInHierarchy) Player.Wake(b);
 					else if (b.awoken && b.enabled) Player.Call(b, "OnDisable");
 				}
 			}
@@ -234,9 +240,11 @@ namespace UnityEngine
 
 		public void SetParent(Transform p)
 		{
+			var before = gameObject.Tree().Select(g => g.activeInHierarchy).ToList();
 			if (parent != null) parent.children.Remove(this);
 			parent = p;
 			if (p != null) p.children.Add(this);
+			gameObject.Activated(before);
 		}
 	}
 

@@ -18,16 +18,16 @@ namespace RennoRel.Storefront
                 if (!_instance)
                 {
                     _instance = Resources.Load<ShopDatabase>("ShopDatabase");
-                    // Publishes each item's cost and distance for the labels; items that come with
-                    // the game start owned.
-                    foreach (ItemBalance item in _instance.items)
+                }
+                // Publishes each item's cost and distance for the labels, and owns the items that
+                // come with the game, on every look-up so both hold after the save is wiped.
+                foreach (ItemBalance item in _instance.items)
+                {
+                    VariableStorage.Instance.SetVariable(item.varItemCost, item.cost);
+                    VariableStorage.Instance.SetVariable(item.varItemDistance, item.distance);
+                    if (item.onStart && !PlayerPrefs.HasKey(item.varHasItem))
                     {
-                        VariableStorage.Instance.SetVariable(item.varItemCost, item.cost);
-                        VariableStorage.Instance.SetVariable(item.varItemDistance, item.distance);
-                        if (item.onStart && !PlayerPrefs.HasKey(item.varHasItem))
-                        {
-                            PlayerPrefs.SetInt(item.varHasItem, 1);
-                        }
+                        PlayerPrefs.SetInt(item.varHasItem, 1);
                     }
                 }
                 return _instance;
