@@ -642,7 +642,8 @@ public class MenuManager : MonoBehaviour {
 
 	/// <summary>
 	/// The choice is saved and copied to GlobalStack before the panel switches. Story mode goes to
-	/// the stage map instead of the arena list.
+	/// the stage map instead of NextPanel (the arena list unless _SetWindowAfterNinjaSelect chose
+	/// another).
 	/// </summary>
 	public void _SelectNinja() {
 		PlayerPrefs.SetInt("ninja_player", SelectedNinja);
