@@ -13,7 +13,7 @@ namespace AdvertisingPack
 			static bool rewardNext;
 
 			/// <summary>For tests only: the next video shown pays its reward.</summary>
-			public static void GrantNextReward() { rewardNext = true; }
+			internal static void GrantNextReward() { rewardNext = true; }
 
 			public static void Show(Action onReward)
 			{
