@@ -1,6 +1,7 @@
 // The start: does the host's part that Unity would do. It builds the scene named on the command
 // line (default: scene 0, the fighter menu), runs frames, and reads commands, one a line:
 //   Type.Method [args]   call a public method on the live component of that type (or a static one)
+//   Type.field           print that public field of the live component
 //   press NAME           click the active button of that name
 //   frames N             run N frames
 //   key Z                press a key for the next frame
@@ -65,7 +66,12 @@ public static class Program
 			.Where(t => t.FullName.Replace('+', '.') == typeName || t.Name == typeName)
 			.OrderBy(t => t.FullName.Replace('+', '.') == typeName ? 0 : 1).ToList();
 		Type type = types.FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && UnityEngine.Object.FindObjectOfType(t) != null) ?? types.First();
-		var method = type.GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == w.Length - 1);
+		var method = type.GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == w.Length - 1);
+		if (method == null)
+		{
+			Console.WriteLine(type.GetField(methodName).GetValue(UnityEngine.Object.FindObjectOfType(type)));
+			return;
+		}
 		object target = method.IsStatic ? null : UnityEngine.Object.FindObjectOfType(type);
 		if (!method.IsStatic && target == null) throw new Exception("no live " + typeName);
 		object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(w[i + 1], p.ParameterType)).ToArray();

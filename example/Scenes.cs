@@ -22,9 +22,15 @@ public static class Scenes
 	/// <summary>The fight scene's result screen, opened at a knock-out.</summary>
 	public static GameObject resultScreen;
 
+	/// <summary>The engine's config asset, made once: the menu's gl_info and the fight's UFE_Config.</summary>
+	static GlobalInfo Config;
+
 	public static void Register()
 	{
 		if (SceneManager.scenes.Count > 0) return;
+		Config = ScriptableObject.CreateInstance<GlobalInfo>();
+		Config.languages = new[] { new LanguageOptions() };
+		Config.stages = Many(Arenas, i => new StageOptions { leftBoundary = -10 - i, rightBoundary = 10 + i });
 		SceneManager.scenes.Add(("Menu", BuildMenu));
 		for (int i = 1; i <= Arenas; i++) SceneManager.scenes.Add(("location" + i, BuildFight));
 		SceneManager.scenes.Add(("RennoRel", BuildRennoRel));
@@ -81,9 +87,7 @@ public static class Scenes
 	{
 		var canvas = Obj("Canvas", null, true, typeof(Canvas));
 		var mm = Obj("MenuManager").AddComponent<MenuManager>();
-		var language = new LanguageOptions();
-		mm.gl_info = ScriptableObject.CreateInstance<GlobalInfo>();
-		mm.gl_info.languages = new[] { language };
+		mm.gl_info = Config;
 		mm.materialsM = Materials();
 		mm.materialsW = Materials();
 		mm.genderPlayer = Many(Fighters, Male);
@@ -213,10 +217,7 @@ public static class Scenes
 	{
 		var materials = Materials();
 		var prefabs = Obj("Prefabs", null, false);
-		var config = ScriptableObject.CreateInstance<GlobalInfo>();
-		config.languages = new[] { new LanguageOptions() };
-		config.stages = Many(Arenas, i => new StageOptions { leftBoundary = -10 - i, rightBoundary = 10 + i });
-		Obj("UFE").AddComponent<UFE>().UFE_Config = config;
+		Obj("UFE").AddComponent<UFE>().UFE_Config = Config;
 
 		var selector = Obj("Selector").AddComponent<Selector>();
 		selector.playerSprite = new Texture2D { name = "PlayerPortrait" };
@@ -268,7 +269,7 @@ public static class Scenes
 		gc.slide = Obj("Slide", resultScreen);
 		gc.Story = Obj("Story", resultScreen);
 		Label("StoryText", gc.Story);
-		Btn("BTN_Story", gc.Story, true, () => gc.GotoMenu(true));
+		Btn("BTN_Story", gc.Story, true, gc.GotoMenu);
 		gc.blas = Obj("StoryButtonPlace", resultScreen);
 		gc.nonStory = Obj("NonStory", resultScreen, false);
 		Btn("BTN_Menu", gc.nonStory, true, gc.GotoMenu);

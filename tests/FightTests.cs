@@ -140,7 +140,7 @@ public class FightTests
 		var gc = KnockOut(2);
 		Assert.True(gc.Story.activeSelf);
 		Assert.False(gc.slide.activeSelf);
-		gc.GotoMenu();
+		GameObject.Find("BTN_Story").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
 		Assert.Equal(3, PlayerPrefs.GetInt("stageinstory1"));
 		gc.GotoMenu(true);
 		Assert.Equal(2, PlayerPrefs.GetInt("stageinstory1"));

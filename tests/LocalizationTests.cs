@@ -27,6 +27,8 @@ public class LocalizationTests
 
 		PlayerPrefs.SetString("language", "DE");
 		Assert.Equal(Languages.EN, LocalizationManager.Instance.language);
+		Host.Load("location1");
+		Assert.Equal("الجولة", UFE.config.languages[0].round);
 	}
 
 	[Fact]
