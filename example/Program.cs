@@ -5,6 +5,7 @@
 //   press NAME           click the active button of that name
 //   frames N             run N frames
 //   key Z                press a key for the next frame
+//   mouse X Y            move the pointer there for the frames that follow
 //   ko 1 | ko 2          knock that player out: life 0 and the result screen opens
 //   show                 print the active panels and the labels' texts
 //   quit                 leave (end of input does the same)
@@ -45,6 +46,9 @@ public static class Program
 			return;
 		case "key":
 			Input.Press(Enum.Parse<KeyCode>(w[1]));
+			return;
+		case "mouse":
+			Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2]));
 			return;
 		case "ko":
 			(w[1] == "1" ? UFE.GetPlayer1() : UFE.GetPlayer2()).currentLifePoints = 0;

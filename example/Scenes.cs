@@ -297,12 +297,19 @@ public static class Scenes
 		menu.imageMusicButton = Add<Image>("BTN_Music", menu.popupOptions);
 		menu.soundSlider = Add<Slider>("SoundSlider", menu.popupOptions);
 		menu.musicSlider = Add<Slider>("MusicSlider", menu.popupOptions);
+		menu.soundSlider.value = menu.musicSlider.value = 1;
 		menu.senseSlider = Add<Slider>("SenseSlider", menu.popupOptions);
 		menu.soundEnabled = new Sprite { name = "SoundOn" };
 		menu.soundDisabled = new Sprite { name = "SoundOff" };
 		menu.musicEnabled = new Sprite { name = "MusicOn" };
 		menu.musicDisabled = new Sprite { name = "MusicOff" };
 		menu.controlTypeImage = Many(2, i => Add<Image>("ControlType" + i, menu.popupOptions));
+		// Opening the level list reports it.
+		menu.popupLevels.AddComponent<ActionQueueRunner>().callActionQueues[0] = new ActionQueueRunner.CallQueue
+		{
+			executeOn = ActionQueueRunner.ExecuteOn.OnEnable,
+			queue = new List<ActionQueueRunner.CallAction> { new ActionQueueRunner.CallAction { evtName = "Open Menu", evtValues = "%menu%" } },
+		};
 		menu.panelLevels = Obj("panelLevels", menu.popupLevels);
 		menu.panelLevel = menu.panelLevels.AddComponent<GridLayoutGroup>();
 		menu.panelLevelSwipe = menu.panelLevels.AddComponent<RennoRel.SwipePanelLevel>();
@@ -315,6 +322,7 @@ public static class Scenes
 		menu.levelButton = template;
 
 		var shop = Obj("ItemShop", canvas).AddComponent<ItemShopPage>();
+		shop.slotCountTotal = ShopDatabase.Instance.items.Count;
 		shop.buttonPrev = Btn("BTN_PrevItems", shop.gameObject, true, shop.PrevPage).gameObject;
 		shop.buttonNext = Btn("BTN_NextItems", shop.gameObject, true, shop.NextPage).gameObject;
 		shop.items = Many(shop.slotCountTotal, i =>

@@ -112,13 +112,15 @@ public class RennoRelTests
 	[Fact]
 	public void TheItemShopPagesAndSellsEachItemOnce()
 	{
-		Menu(() => PlayerPrefs.SetInt("money", 400));
+		Menu();
+		Assert.Equal("0", Shown("Money"));
+		PlayerPrefs.SetInt("money", 400);
 		var shop = Host.Live<ItemShopPage>();
 		Assert.False(shop.buttonPrev.activeSelf);
 		for (int i = 0; i < 4; i++) shop.NextPage();
-		Assert.Equal(3, shop.pageIndex);
+		Assert.Equal(1, shop.pageIndex);
 		Assert.False(shop.buttonNext.activeSelf);
-		Assert.False(shop.items[2].gameObject.activeSelf);
+		Assert.False(shop.items[0].gameObject.activeSelf);
 		for (int i = 0; i < 4; i++) shop.PrevPage();
 		Assert.Equal(0, shop.pageIndex);
 		Assert.Equal("DISTANCE+8", shop.items[2].descriptionText.GetComponent<Text>().text);

@@ -35,10 +35,10 @@ namespace RennoRel.Storefront
             PlayerPrefs.Save();
         }
 
-        /// <summary>Takes the saved value, if there is one, over the one held.</summary>
+        /// <summary>Takes the saved value, if there is one, over the one held; the coins are always the saved ones (0 until any are saved).</summary>
         public void LoadVariable(string name)
         {
-            if (PlayerPrefs.HasKey(PrefsKey(name)))
+            if (PlayerPrefs.HasKey(PrefsKey(name)) || name == "%MONEY%")
             {
                 values[name] = PlayerPrefs.GetInt(PrefsKey(name));
             }
