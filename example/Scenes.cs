@@ -35,6 +35,7 @@ public static class Scenes
 		for (int i = 1; i <= Arenas; i++) SceneManager.scenes.Add(("location" + i, BuildFight));
 		SceneManager.scenes.Add(("RennoRel", BuildRennoRel));
 		SceneManager.scenes.Add(("Game", () => { }));
+		SceneManager.scenes.Add(("Characters", BuildCharacters));
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool active = true, params Type[] types)
@@ -380,6 +381,31 @@ public static class Scenes
 		};
 		impressions.AddComponent<TELLEREN_ImpressionCall>();
 		Obj("Cloud").AddComponent<CloudLoad>();
+	}
+
+	/// <summary>A character with bones of the same names as the others'.</summary>
+	static GameObject Character(string name, bool active)
+	{
+		var character = Obj(name);
+		foreach (var bone in new[] { "Head", "Hand", "Foot" }) Obj(bone, character);
+		character.SetActive(active);
+		return character;
+	}
+
+	/// <summary>The editor's part: an original character with hit boxes, and copies to give them to.</summary>
+	static void BuildCharacters()
+	{
+		var original = Character("Original", false);
+		original.AddComponent<HitBoxesScript>().hitBoxes = Many(3, i => new HitBox { position = original.transform.GetChild(i) });
+		var copies = Many(3, i => Character("Copy" + (i + 1), i == 0));
+		var changer = Obj("ChangerBone").AddComponent<ChangerBone>();
+		changer.original = original;
+		changer.Copy = copies[0];
+		changer.CopyList = copies;
+		changer.obj = new UnityEngine.Object[] { ScriptableObject.CreateInstance<MoveInfo>(), new Material() };
+		var creator = Obj("CreateNewCharacter").AddComponent<CreateNewCharacter>();
+		creator.originalHitBox = original;
+		creator.copyHitBox = copies[0];
 	}
 }
 
