@@ -277,6 +277,16 @@ public static class Scenes
 		Btn("BTN_Replay", gc.nonStory, true, gc.Replay);
 	}
 
+	/// <summary>A runner whose queue 0 is the one action, run at that moment.</summary>
+	static void OneActionQueue(GameObject go, ActionQueueRunner.ExecuteOn on, ActionQueueRunner.CallAction action)
+	{
+		go.AddComponent<ActionQueueRunner>().callActionQueues[0] = new ActionQueueRunner.CallQueue
+		{
+			executeOn = on,
+			queue = new List<ActionQueueRunner.CallAction> { action },
+		};
+	}
+
 	static ShopVariableLabel ShopLabel(string name, GameObject parent)
 	{
 		var label = Add<Text>(name, parent);
@@ -306,11 +316,7 @@ public static class Scenes
 		menu.musicDisabled = new Sprite { name = "MusicOff" };
 		menu.controlTypeImage = Many(2, i => Add<Image>("ControlType" + i, menu.popupOptions));
 		// Opening the level list reports it.
-		menu.popupLevels.AddComponent<ActionQueueRunner>().callActionQueues[0] = new ActionQueueRunner.CallQueue
-		{
-			executeOn = ActionQueueRunner.ExecuteOn.OnEnable,
-			queue = new List<ActionQueueRunner.CallAction> { new ActionQueueRunner.CallAction { evtName = "Open Menu", evtValues = "%menu%" } },
-		};
+		OneActionQueue(menu.popupLevels, ActionQueueRunner.ExecuteOn.OnEnable, new ActionQueueRunner.CallAction { evtName = "Open Menu", evtValues = "%menu%" });
 		menu.panelLevels = Obj("panelLevels", menu.popupLevels);
 		menu.panelLevel = menu.panelLevels.AddComponent<GridLayoutGroup>();
 		menu.panelLevelSwipe = menu.panelLevels.AddComponent<RennoRel.SwipePanelLevel>();
@@ -374,11 +380,7 @@ public static class Scenes
 			new ActionQueueRunner.CallAction { evtName = "Play Level", evtValues = "1" },
 		};
 		var impressions = Obj("Impressions");
-		impressions.AddComponent<ActionQueueRunner>().callActionQueues[0] = new ActionQueueRunner.CallQueue
-		{
-			executeOn = ActionQueueRunner.ExecuteOn.Never,
-			queue = new List<ActionQueueRunner.CallAction> { new ActionQueueRunner.CallAction { evtName = "Interstitial", evtKeys = "menu", evtValues = "%menu%" } },
-		};
+		OneActionQueue(impressions, ActionQueueRunner.ExecuteOn.Never, new ActionQueueRunner.CallAction { evtName = "Interstitial", evtKeys = "menu", evtValues = "%menu%" });
 		impressions.AddComponent<TELLEREN_ImpressionCall>();
 		Obj("Cloud").AddComponent<CloudLoad>();
 	}
