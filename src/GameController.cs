@@ -49,17 +49,17 @@ public class GameController : MonoBehaviour {
 	{
 		if (startchangeslider)
 		{
-			// The bar moves toward newvalueWar by one unit per second of frame time and stops once
-			// it is within 0.001 of the target.
+			// The bar moves toward newvalueWar by one unit per second of frame time, never past it,
+			// and stops once it is within 0.001 of the target.
 			if (Mathf.Abs(clanwarSlider.value - newvalueWar) >= .001f)
 			{
 				if (clanwarSlider.value - newvalueWar > 0)
 				{
-					clanwarSlider.value -= Time.deltaTime;
+					clanwarSlider.value = Mathf.Max(clanwarSlider.value - Time.deltaTime, newvalueWar);
 				}
 				else
 				{
-					clanwarSlider.value += Time.deltaTime;
+					clanwarSlider.value = Mathf.Min(clanwarSlider.value + Time.deltaTime, newvalueWar);
 				}
 			}
 			else

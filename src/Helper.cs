@@ -40,7 +40,7 @@ public class Helper : MonoBehaviour {
 		}
 		// The localization key is the upper-cased label, such as EASY. For any other i, storylevel
 		// is still saved but the text and key are left unchanged.
-		leveltext.GetComponent<RennoRel.Localization.LocalizedText>().TextKey = leveltext.text.ToUpper();
+		leveltext.GetComponent<RennoRel.Localization.LocalizedText>().TextKey = leveltext.text.ToUpperInvariant();
 	}
 
 	void Update()

@@ -683,6 +683,8 @@ public class MenuManager : MonoBehaviour {
 			btnBuyCustoms [1].SetActive (false);
 			if (selectKimono != selectedKimono) {
 				btnSelectCustoms [1].SetActive (true);
+			} else {
+				btnSelectCustoms [1].SetActive (false);
 			}
 			textCosts [1].text = "Purchased";
 		} else {
@@ -717,6 +719,8 @@ public class MenuManager : MonoBehaviour {
 			btnBuyCustoms [3].SetActive (false);
 			if (selectPants != selectedPants) {
 				btnSelectCustoms [3].SetActive (true);
+			} else {
+				btnSelectCustoms [3].SetActive (false);
 			}
 			textCosts [3].text = "Purchased";
 		} else {
@@ -749,6 +753,8 @@ public class MenuManager : MonoBehaviour {
 			btnBuyCustoms [0].SetActive (false);
 			if (selectBondage != selectedBondage) {
 				btnSelectCustoms [0].SetActive (true);
+			} else {
+				btnSelectCustoms [0].SetActive (false);
 			}
 			textCosts [0].text = "Purchased";
 		} else {
@@ -762,7 +768,7 @@ public class MenuManager : MonoBehaviour {
 			personsMeshBondage [SelectedNinja].materials = mats;
 		} else {
 			Material[] mats = personsMeshBondage [SelectedNinja].materials;
-			mats [0] = materialsM [selectedBondage];
+			mats [0] = materialsW [selectedBondage];
 			personsMeshBondage [SelectedNinja].materials = mats;
 		}
 	}
@@ -780,6 +786,8 @@ public class MenuManager : MonoBehaviour {
 			btnBuyCustoms [2].SetActive (false);
 			if (selectGloves != selectedGloves) {
 				btnSelectCustoms [2].SetActive (true);
+			} else {
+				btnSelectCustoms [2].SetActive (false);
 			}
 			textCosts [2].text = "Purchased";
 		} else {
@@ -1022,7 +1030,7 @@ public class MenuManager : MonoBehaviour {
 	public void SetFightScreen() {
 		if (PlayerPrefs.HasKey("CharName" + SelectedNinja) == false)
 		{
-			CharacterName.text = RandomName ();
+			CharacterName.text = CharacterName1.text;
 		}
 		else
 		{
