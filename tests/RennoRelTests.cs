@@ -168,8 +168,38 @@ public class RennoRelTests
 		Assert.False(speed.buyButton.activeSelf);
 		Host.Load("RennoRel");
 		page = Host.Live<SkillsShopPage>();
-		page.NextPage();
+		Assert.Equal(1, page.pageIndex);
 		Assert.False(page.skillSlots[0].buyButton.activeSelf);
 		Assert.True(page.skillSlots[1].buyButton.activeSelf);
+	}
+
+	[Fact]
+	public void TheShopsPageOnlyThroughWhatTheDatabaseHolds()
+	{
+		var db = ShopDatabase.Instance;
+		ItemBalance item = db.items[3];
+		CharacterBalance character = db.characters[3];
+		Scenes.Register();
+		var build = SceneManager.scenes.Find(s => s.name == "RennoRel").build;
+		// The scene as built, with one item and one character fewer in the database when it starts.
+		SceneManager.scenes.Add(("ShortDatabase", () => { build(); db.items.Remove(item); db.characters.Remove(character); }));
+		try
+		{
+			Host.Fresh("ShortDatabase");
+			var shop = Host.Live<ItemShopPage>();
+			shop.NextPage();
+			Assert.Equal(new[] { false, true, true, false }, shop.items.Select(i => i.gameObject.activeSelf));
+			var page = Host.Live<SkillsShopPage>();
+			for (int i = 0; i < 3; i++) page.NextPage();
+			Assert.Equal(2, page.pageIndex);
+			Assert.False(page.buttonNext.activeSelf);
+			Assert.False(page.characterSlots[3].gameObject.activeSelf);
+		}
+		finally
+		{
+			SceneManager.scenes.RemoveAt(SceneManager.scenes.Count - 1);
+			db.items.Add(item);
+			db.characters.Add(character);
+		}
 	}
 }

@@ -60,13 +60,15 @@ namespace RennoRel.Storefront.ItemsShop
 
         public void Show()
         {
+            PlayerPrefs.SetInt("itemsShopPageIndex", pageIndex);
             buttonPrev.SetActive(pageIndex > 0);
             buttonNext.SetActive(pageIndex < pagesTotal - 1);
 
             for (int i = 0; i < slotCountTotal; i++)
             {
-                // On page 1 with 3 visible slots, slots 1 to 3 are active.
-                items[i].gameObject.SetActive(i >= pageIndex && i < (pageIndex + slotCountOnScene));
+                // On page 1 with 3 visible slots, slots 1 to 3 are active, unless the database has
+                // no item for them.
+                items[i].gameObject.SetActive(i >= pageIndex && i < (pageIndex + slotCountOnScene) && i < ShopDatabase.Instance.items.Count);
             }
 
             EventManager.TriggerEvent(EventNames.UPDATE_GUI);

@@ -40,8 +40,8 @@ namespace RennoRel.Storefront.SkillsShop
                 pageIndex = Mathf.Clamp(PlayerPrefs.GetInt(varPageIndex), 0, pagesTotal - 1);
             }
 
-            // Characters beyond the database count are hidden. Their pages still count toward
-            // pagesTotal.
+            // Characters beyond the database count are hidden, and their pages are dropped from
+            // pagesTotal below.
             for (int i = 0; i < pagesTotal; i++)
             {
                 // character slots
@@ -54,12 +54,15 @@ namespace RennoRel.Storefront.SkillsShop
                     characterSlots[i].gameObject.SetActive(false);
                 }
             }
+            pagesTotal = Mathf.Min(pagesTotal, ShopDatabase.Instance.characters.Count);
+            pageIndex = Mathf.Clamp(pageIndex, 0, pagesTotal - 1);
             
             Show();
         }
 
         public void Show()
         {
+            PlayerPrefs.SetInt(varPageIndex, pageIndex);
             buttonPrev.SetActive(pageIndex > 0);
             buttonNext.SetActive(pageIndex < pagesTotal - 1);
 
