@@ -171,6 +171,9 @@ public class RennoRelTests
 		Assert.Equal(1, page.pageIndex);
 		Assert.False(page.skillSlots[0].buyButton.activeSelf);
 		Assert.True(page.skillSlots[1].buyButton.activeSelf);
+		page.NextPage();
+		Host.Load("RennoRel");
+		Assert.Equal(1, VariableStorage.Instance.GetInt("%CURRENT_CHARACTER%"));
 	}
 
 	[Fact]

@@ -72,10 +72,10 @@ namespace RennoRel.Storefront.SkillsShop
                 {
                     characterSlots[i].Show();
 
-                    // Paging to an owned character makes it the current character.
+                    // Paging to an owned character makes it the current character, kept for the next start.
                     if (characterSlots[i].isBought)
                     {
-                        VariableStorage.Instance.SetVariable(varCurrentCharacter, i);
+                        VariableStorage.Instance.SaveVariable(varCurrentCharacter, i);
                     }
 
                     characterSlots[i].gameObject.SetActive(true);
