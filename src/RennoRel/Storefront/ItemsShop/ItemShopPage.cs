@@ -64,11 +64,12 @@ namespace RennoRel.Storefront.ItemsShop
             buttonPrev.SetActive(pageIndex > 0);
             buttonNext.SetActive(pageIndex < pagesTotal - 1);
 
+            int itemCount = ShopDatabase.Instance.items.Count;
             for (int i = 0; i < slotCountTotal; i++)
             {
                 // On page 1 with 3 visible slots, slots 1 to 3 are active, unless the database has
                 // no item for them.
-                items[i].gameObject.SetActive(i >= pageIndex && i < (pageIndex + slotCountOnScene) && i < ShopDatabase.Instance.items.Count);
+                items[i].gameObject.SetActive(i >= pageIndex && i < (pageIndex + slotCountOnScene) && i < itemCount);
             }
 
             EventManager.TriggerEvent(EventNames.UPDATE_GUI);
