@@ -16,10 +16,10 @@ public class ChangerBone : MonoBehaviour {
 	public string[] files;
 	public UnityEngine.Object[] obj; // Array of MoveInfo
 	public MoveInfo[] moveInfo; // In this list we have all MoveInfo
-	private string temp; // String wich use for gettin Name of Transform
+	private string boneName; // String wich use for gettin Name of Transform
 	private HitBoxesScript hitboxesOnCopy;
 	private HitBoxesScript hitboxesOnOriginal;
-	private Transform tempTransform;
+	private Transform bone;
 
 	void Start(){
 	}
@@ -45,13 +45,13 @@ public class ChangerBone : MonoBehaviour {
 			hitboxesOnOriginal = original.GetComponent<HitBoxesScript> ();
 			hitboxesOnCopy = Copy.GetComponent<HitBoxesScript> ();
 			for(int i = 0; i < hitboxesOnOriginal.hitBoxes.Length; i++){
-			temp = hitboxesOnOriginal.hitBoxes[i].position.ToString();
+			boneName = hitboxesOnOriginal.hitBoxes[i].position.ToString();
 			// Object.ToString gives "Name (UnityEngine.Transform)", so cutting at the last space
 			// leaves the bone's name.
-			temp = temp.Substring( 0, temp.LastIndexOf(' ') );
+			boneName = boneName.Substring( 0, boneName.LastIndexOf(' ') );
 			// GameObject.Find matches by name among active objects only.
-			tempTransform = GameObject.Find(temp).transform;
-			hitboxesOnCopy.hitBoxes [i].position = tempTransform;	
+			bone = GameObject.Find(boneName).transform;
+			hitboxesOnCopy.hitBoxes [i].position = bone;	
 			} // For from i
 		} // copy
 	public void copyList(){
@@ -67,10 +67,10 @@ public class ChangerBone : MonoBehaviour {
 			hitboxesOnOriginal = original.GetComponent<HitBoxesScript> ();
 			hitboxesOnCopy = Copy.GetComponent<HitBoxesScript> ();
 			for(int j = 0; j < hitboxesOnOriginal.hitBoxes.Length; j++){
-				temp = hitboxesOnOriginal.hitBoxes[j].position.ToString();
-				temp = temp.Substring( 0, temp.LastIndexOf(' ') );
-				tempTransform = GameObject.Find(temp).transform;
-				hitboxesOnCopy.hitBoxes [j].position = tempTransform;	
+				boneName = hitboxesOnOriginal.hitBoxes[j].position.ToString();
+				boneName = boneName.Substring( 0, boneName.LastIndexOf(' ') );
+				bone = GameObject.Find(boneName).transform;
+				hitboxesOnCopy.hitBoxes [j].position = bone;	
 			} // For from j
 		} // with each Characters	
 	} // copyList

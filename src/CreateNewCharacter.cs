@@ -12,8 +12,8 @@ public class CreateNewCharacter : MonoBehaviour {
 	/*----ХИТБОКСЫ--------------------*/
 	private HitBoxesScript hitboxesOnCopy; 
 	private HitBoxesScript hitboxesOnOriginal;
-	private string temp;
-	private Transform tempTransform;
+	private string boneName;
+	private Transform bone;
 
 	/*----CОЗДАНИЕ ПЕРСОНАЖА----------------------*/
 	public string newCharacterName; // Инцилиализируем название нового персонажа
@@ -48,12 +48,12 @@ public class CreateNewCharacter : MonoBehaviour {
 		for(int i = 0; i < hitboxesOnOriginal.hitBoxes.Length; i++){
 		// Transform.ToString ends with " (UnityEngine.Transform)"; dropping everything from the
 		// last space keeps just the bone's name.
-		temp = hitboxesOnOriginal.hitBoxes[i].position.ToString();
-		temp = temp.Substring( 0, temp.LastIndexOf(' ') );
+		boneName = hitboxesOnOriginal.hitBoxes[i].position.ToString();
+		boneName = boneName.Substring( 0, boneName.LastIndexOf(' ') );
 		// Find looks at every active object in the scene by name alone, so the first active object
 		// with that name is taken.
-		tempTransform = GameObject.Find(temp).transform;
-		hitboxesOnCopy.hitBoxes [i].position = tempTransform;	
+		bone = GameObject.Find(boneName).transform;
+		hitboxesOnCopy.hitBoxes [i].position = bone;	
 		}		
 		} // CopyHitBoxes
 
