@@ -230,7 +230,6 @@ public class MenuManager : MonoBehaviour {
 
 		}
 		{
-			int storyLevel = PlayerPrefs.GetInt("storylevel");
 			StageInStory = PlayerPrefs.GetInt("stageinstory" + PlayerPrefs.GetInt("storylevel"), 0);
 			// Cleared stages are shown blue and cannot be clicked.
 			for (int i = 0; i < StageInStory; i++)
@@ -340,7 +339,7 @@ public class MenuManager : MonoBehaviour {
 		// The bar shows wins over fights: 3 wins in 4 fights gives 0.75. With no fights it sits at
 		// the middle so it never divides by zero.
 		if (GlobalStack.fights > 0) {
-			clanWarSlider.value = (float) winRate / (float) GlobalStack.fights;
+			clanWarSlider.value = winRate / GlobalStack.fights;
 		}
 		else {
 			clanWarSlider.value = 0.5f;
@@ -877,12 +876,11 @@ public class MenuManager : MonoBehaviour {
 	/// </summary>
 	public void _TryToBuySkinGloves() {
 		int money = PlayerPrefs.GetInt ("money");
-		int selGl = selectedGloves;
-		if (money >= costGloves [selGl]) {
-			money -= costGloves [selGl];
+		if (money >= costGloves [selectedGloves]) {
+			money -= costGloves [selectedGloves];
 			PlayerPrefs.SetInt ("money", money);
-			PlayerPrefs.SetInt ("gloves" + selGl + SelectedNinja, 1);
-			myCustomGloves [selGl] = 1;
+			PlayerPrefs.SetInt ("gloves" + selectedGloves + SelectedNinja, 1);
+			myCustomGloves [selectedGloves] = 1;
 			SetNinjaSelectionInterface ();
 			money_Update ();
 			ChangeGloves (0);
@@ -891,13 +889,12 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	public void _TryToBuySkinKimono() {
-		int selKi = selectedKimono;
 		int money = PlayerPrefs.GetInt ("money");
-		if (money >= costKimono [selKi]) {
-			money -= costKimono [selKi];
+		if (money >= costKimono [selectedKimono]) {
+			money -= costKimono [selectedKimono];
 			PlayerPrefs.SetInt ("money", money);
-			PlayerPrefs.SetInt ("kimono" + selKi + SelectedNinja, 1);
-			myCustomKimono [selKi] = 1;
+			PlayerPrefs.SetInt ("kimono" + selectedKimono + SelectedNinja, 1);
+			myCustomKimono [selectedKimono] = 1;
 			SetNinjaSelectionInterface ();
 			money_Update ();
 			ChangeKimono (0);
@@ -906,13 +903,12 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	public void _TryToBuySkinPants() {
-		int selPa = selectedPants;
 		int money = PlayerPrefs.GetInt ("money");
-		if (money >= costPants [selPa]) {
-			money -= costPants [selPa];
+		if (money >= costPants [selectedPants]) {
+			money -= costPants [selectedPants];
 			PlayerPrefs.SetInt ("money", money);
-			PlayerPrefs.SetInt ("pants" + selPa + SelectedNinja, 1);
-			myCustomPants [selPa] = 1;
+			PlayerPrefs.SetInt ("pants" + selectedPants + SelectedNinja, 1);
+			myCustomPants [selectedPants] = 1;
 			SetNinjaSelectionInterface ();
 			money_Update ();
 			ChangePants (0);
@@ -921,13 +917,12 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	public void _TryToBuySkinBondage() {
-		int selBo = selectedBondage;
 		int money = PlayerPrefs.GetInt ("money");
-		if (money >= costBondage [selBo]) {
-			money -= costBondage [selBo];
+		if (money >= costBondage [selectedBondage]) {
+			money -= costBondage [selectedBondage];
 			PlayerPrefs.SetInt ("money", money);
-			PlayerPrefs.SetInt ("bondage" + selBo + SelectedNinja, 1);
-			myCustomBondage [selBo] = 1;
+			PlayerPrefs.SetInt ("bondage" + selectedBondage + SelectedNinja, 1);
+			myCustomBondage [selectedBondage] = 1;
 			SetNinjaSelectionInterface ();
 			money_Update ();
 			ChangeBondage (0);
