@@ -115,22 +115,22 @@ public class GameController : MonoBehaviour {
 
 			battlecount.text += GlobalStack.fights;
 			lvlenemy = GlobalStack.enemydamage+GlobalStack.enemyhealth;
-			int cLocal = -1;
+			int level = -1;
 			if(MenuManager.storymod)
 			{
 				// Story progress is stored per difficulty under "stageinstory" plus storylevel.
 				// The stage passed to analytics is 1-based.
-				cLocal = PlayerPrefs.GetInt("stageinstory"+PlayerPrefs.GetInt("storylevel"),0) + 1;
+				level = PlayerPrefs.GetInt("stageinstory"+PlayerPrefs.GetInt("storylevel"),0) + 1;
 			}
 			else
 			{
-				cLocal = GlobalStack.selectedlocal+1;
+				level = GlobalStack.selectedlocal+1;
 			}
 			clanwarSlider.value = oldvalueWar;
 			// Equal life counts as a win.
 			if( (UFE.GetPlayer1().currentLifePoints) < (UFE.GetPlayer2().currentLifePoints) )
 			{
-				AnalyticsPack.Analytics.Instance.events.main.Loselevel(cLocal);
+				AnalyticsPack.Analytics.Instance.events.main.Loselevel(level);
 				AnalyticsPack.Analytics.Instance.CurrentMenu = AnalyticsPack.Menu.LoseWindow;
 				// Loss pays a quarter of the win reward, rounded down to tens. For example,
 				// lvlenemy 7 gives 170, then 42.5, then 40.
@@ -149,7 +149,7 @@ public class GameController : MonoBehaviour {
 			else
 			{
 				isWin = true;
-				AnalyticsPack.Analytics.Instance.events.main.WinLevel(cLocal);
+				AnalyticsPack.Analytics.Instance.events.main.WinLevel(level);
 				AnalyticsPack.Analytics.Instance.CurrentMenu = AnalyticsPack.Menu.WinWindow;
 				winText.text = "You Win";
 				winText.GetComponent<RennoRel.Localization.LocalizedText>().TextKey = "YOUWIN";

@@ -51,28 +51,28 @@ public class Selector : MonoBehaviour
 			}
 		}
 
-		var currentLocal = -1;
+		var level = -1;
 		if (MenuManager.storymod)
         {
-			currentLocal = PlayerPrefs.GetInt("stageinstory" + PlayerPrefs.GetInt("storylevel"), 0) + 1; // ID is 1-based, not 0-based
+			level = PlayerPrefs.GetInt("stageinstory" + PlayerPrefs.GetInt("storylevel"), 0) + 1; // ID is 1-based, not 0-based
 		}
         else
         {
-			currentLocal = GlobalStack.selectedlocal + 1; // ID is 1-based, not 0-based
+			level = GlobalStack.selectedlocal + 1; // ID is 1-based, not 0-based
 		}
 
 		Analytics.Instance.CurrentMenu = Menu.GameWindow;
-		Analytics.Instance.events.main.StartLevel(1 + isStory, currentLocal);
+		Analytics.Instance.events.main.StartLevel(1 + isStory, level);
 
 		// Random.Range(-1, 2) with ints returns -1, 0 or 1, so the enemy levels sit within one of
 		// the player's.
 		GlobalStack.enemydamage = GlobalStack.currentDamagelvl + Random.Range(-1,2);
 		GlobalStack.enemyhealth = GlobalStack.currentHPlvl + Random.Range(-1, 2);
 		int enemystep = GlobalStack.enemydamage + GlobalStack.enemyhealth;
-		// The enemy's total points split in two. step1 goes to health and step2 to damage, and
-		// they always sum to enemystep.
-		int step1 = Random.RandomRange(0, enemystep);
-		int step2 = enemystep - step1;
+		// The enemy's total points split in two, healthStep and damageStep, which always sum to
+		// enemystep.
+		int healthStep = Random.RandomRange(0, enemystep);
+		int damageStep = enemystep - healthStep;
 
 		for (int j = 0; j < bots[GlobalStack.selectenemy].moves[0].attackMoves.Length; j++)
 		{
@@ -96,10 +96,10 @@ public class Selector : MonoBehaviour
 			{
 				for (int i = 0; i < bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits.Length; i++)
 				{
-					// The product is divided after multiplying. With Heavy 15, step2 4 and boost
-					// 2: 15 + 60/8 = 22. boost must stay below 10.
+					// The product is divided after multiplying. With Heavy 15, damageStep 4 and
+					// boost 2: 15 + 60/8 = 22. boost must stay below 10.
 					bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits[i].damageOnHit = DamageReroll(bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits[0].hitStrength) + 
-						(DamageReroll(bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits[0].hitStrength) * step2 / (10 - boost));
+						(DamageReroll(bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits[0].hitStrength) * damageStep / (10 - boost));
 					bots[GlobalStack.selectenemy].moves[0].attackMoves[j].hits[i].damageScaling = false;
 				}
 
@@ -111,8 +111,8 @@ public class Selector : MonoBehaviour
         // HP level 4 gives 100 + 60 = 160.
         players[GlobalStack.selectperson].lifePoints = 100 + GlobalStack.currentHPlvl * 15;
 
-        // step1 3 with boost 2 gives 100 + 3*17 = 151.
-        bots[GlobalStack.selectenemy].lifePoints = 100 + step1 * (15 + boost);
+        // healthStep 3 with boost 2 gives 100 + 3*17 = 151.
+        bots[GlobalStack.selectenemy].lifePoints = 100 + healthStep * (15 + boost);
         bots[GlobalStack.selectenemy].profilePictureSmall = enemySprite;
         // Stage 0 takes the selected stage's boundaries, and the selected stage is set as well.
         UFE.config.stages[0].leftBoundary = UFE.config.stages[GlobalStack.selectedlocal].leftBoundary;
