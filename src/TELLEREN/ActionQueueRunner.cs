@@ -48,9 +48,9 @@ namespace TELLEREN
 
                 // A property that throws is logged and its placeholder kept. The remaining
                 // properties are still substituted.
-                foreach (var radProp in TELLEREN_Core.AutoProperties)
+                foreach (var autoProperty in TELLEREN_Core.AutoProperties)
                 {
-                    var place = $"%{radProp.Key}%";
+                    var place = $"%{autoProperty.Key}%";
                     if (!values.Contains(place))
                     {
                         continue;
@@ -58,12 +58,12 @@ namespace TELLEREN
 
                     try
                     {
-                        var val = radProp.Value();
+                        var val = autoProperty.Value();
                         values = values.Replace(place, val);
                     }
                     catch (Exception e)
                     {
-                        Debug.LogError($"{"TELLEREN: Can not evaluate autoproperty "}<color=red>{place}</color>\n{e}");
+                        Debug.LogError($"TELLEREN: Can not evaluate autoproperty <color=red>{place}</color>\n{e}");
                     }
                 }
 
@@ -104,13 +104,13 @@ namespace TELLEREN
                         yield break;
                     }
 
-                    Debug.Log($"{"TELLEREN MenuSwitch: "}{menu}");
+                    Debug.Log($"TELLEREN MenuSwitch: {menu}");
                     Analytics.Instance.CurrentMenu = menu;
                     yield break;
                 }
 
 
-                var fkuevt = TELLEREN_Core.EventByName(evtName);
+                var moduleEvent = TELLEREN_Core.EventByName(evtName);
 
                 var preparedValues = PrepareValues(evtValues);
 
@@ -119,13 +119,13 @@ namespace TELLEREN
 
                 // Names missing from every module are sent directly, using evtKeys split on ';' as
                 // the keys.
-                if (fkuevt == null)
+                if (moduleEvent == null)
                 {
                     TELLEREN_Event.Call(evtName, evtKeys.Split(new[] {';'}), preparedValuesArr);
                     yield break;
                 }
 
-                fkuevt.Call(preparedValuesArr);
+                moduleEvent.Call(preparedValuesArr);
             }
         }
 
@@ -161,8 +161,8 @@ namespace TELLEREN
                         if (!b) break;
                         // Copies the index because idx keeps changing. Capturing idx itself would
                         // make every click run the last queue.
-                        var iidx = idx;
-                        b.onClick.AddListener(() => ExecuteActionQueue(iidx));
+                        var queueIndex = idx;
+                        b.onClick.AddListener(() => ExecuteActionQueue(queueIndex));
                         break;
                     case ExecuteOn.Awake:
                         ExecuteActionQueue(idx);

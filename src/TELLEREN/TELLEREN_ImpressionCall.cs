@@ -24,8 +24,8 @@ namespace TELLEREN
             _instance = this;
             DontDestroyOnLoad(gameObject);
             
-            ActionQueueRunner telleren = GetComponent<ActionQueueRunner>();
-            AdManager.Interstitial.OnImpression += () => telleren.ExecuteActionQueue(0);
+            ActionQueueRunner runner = GetComponent<ActionQueueRunner>();
+            AdManager.Interstitial.OnImpression += () => runner.ExecuteActionQueue(0);
         }
     }
 }
