@@ -165,7 +165,7 @@ namespace RennoRel
 			
 				for(int i = 2; i <= levelMax; i++)
 				{
-					GameObject btn = Instantiate(levelButton) as GameObject;
+					GameObject btn = Instantiate(levelButton);
 					btn.transform.SetParent(panelLevels.transform);
 					btn.name = "btnLevel" + i;
 					btn.GetComponent<LevelButton>().levelNumber = i;
