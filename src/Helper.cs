@@ -26,10 +26,10 @@ public class Helper : MonoBehaviour {
 		}
 	}
 
-	public void SetDiff(int i)
+	public void SetDiff(int difficulty)
 	{
-		PlayerPrefs.SetInt("storylevel",i);
-		switch(i)
+		PlayerPrefs.SetInt("storylevel",difficulty);
+		switch(difficulty)
 		{
 		case 1:leveltext.text = "Easy";
 			break;
@@ -38,8 +38,8 @@ public class Helper : MonoBehaviour {
 		case 3:leveltext.text = "Hard";
 			break;
 		}
-		// The localization key is the upper-cased label, such as EASY. For any other i, storylevel
-		// is still saved but the text and key are left unchanged.
+		// The localization key is the upper-cased label, such as EASY. For any other difficulty,
+		// storylevel is still saved but the text and key are left unchanged.
 		leveltext.GetComponent<RennoRel.Localization.LocalizedText>().TextKey = leveltext.text.ToUpperInvariant();
 	}
 

@@ -6,11 +6,11 @@ public class init : MonoBehaviour {
 
     void Awake()
     {
-        foreach (var i in prefabs)
+        foreach (var prefab in prefabs)
         {
             // Each prefab is instantiated and its children combined for static batching, so those
             // meshes cannot move afterwards.
-            StaticBatchingUtility.Combine(Instantiate(i));
+            StaticBatchingUtility.Combine(Instantiate(prefab));
         }
     }
 }

@@ -47,7 +47,7 @@ namespace RennoRel
 			tr.position = new Vector3(px, tr.position.y, tr.position.z);
 		
 			// Right limit is half the screen width in whole pixels, e.g. 540 for 1081.
-			int w = Screen.width / 2;
+			int rightBorderX = Screen.width / 2;
 		
 			if(leftBorderX > tr.position.x)
 			{
@@ -56,10 +56,10 @@ namespace RennoRel
 			}
 			else
 			{
-				if(tr.position.x > w)
+				if(tr.position.x > rightBorderX)
 				{
-					tr.position = new Vector3(w, tr.position.y, tr.position.z);
-					px = w;
+					tr.position = new Vector3(rightBorderX, tr.position.y, tr.position.z);
+					px = rightBorderX;
 				}
 			}
 		}

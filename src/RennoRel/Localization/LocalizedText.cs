@@ -38,12 +38,12 @@ namespace RennoRel.Localization
             if (textKey != string.Empty)
             {
                 text = GetComponent<Text>();
-                string localstingText = LocalizationManager.Instance.GetText(textKey, 0);
+                string localizedText = LocalizationManager.Instance.GetText(textKey, 0);
                 if (LocalizationManager.Instance.language == Languages.AR)
-                    localstingText = ArabicSupport.ArabicFixer.Fix(localstingText);
+                    localizedText = ArabicSupport.ArabicFixer.Fix(localizedText);
                     
-                if (localstingText != string.Empty)
-                    text.text = localstingText;
+                if (localizedText != string.Empty)
+                    text.text = localizedText;
             }
         }
     	
