@@ -207,7 +207,7 @@ public static class Scenes
 
 		var pages = Obj("FighterList", ninjaPanel).AddComponent<UpdateImages>();
 		pages.buttons = Many(6, i => Add<Image>("Slot" + i, pages.gameObject));
-		pages.img = Many(12, i => new Sprite { name = "Portrait" + i });
+		pages.img = Many(Fighters, i => new Sprite { name = "Portrait" + i });
 
 		Obj("Network").AddComponent<yaOQbdfOrCQ541XcLAB166iZWSuWr7678ehuiDNEvgvWcV.Network>();
 		var prefabs = Obj("Prefabs", null, false);
